@@ -435,7 +435,7 @@ namespace SPIOSpy
                 colIOAddrWidth = IOListingGrid.Columns["IOAddress"].Width;
                 colIODerivedFromWidth = IOListingGrid.Columns["DerivedFrom"].Width;
                 colAlarmWidth = IOListingGrid.Columns["Alarm"].Width;
-                colHistoryWidth = IOListingGrid.Columns["Alarm"].Width;
+                colHistoryWidth = IOListingGrid.Columns["History"].Width;
                 colAlarmPriorityWidth = IOListingGrid.Columns["AlarmPriority"].Width;
                 colAlarmMessageWidth = IOListingGrid.Columns["AlarmMessage"].Width;
             }
@@ -449,7 +449,7 @@ namespace SPIOSpy
             IOListingGrid.Columns["IOAddress"].Width = colIOAddrWidth;
             IOListingGrid.Columns["DerivedFrom"].Width = colIODerivedFromWidth;
             IOListingGrid.Columns["Alarm"].Width = colAlarmWidth;
-            IOListingGrid.Columns["History"].Width = colAlarmWidth;
+            IOListingGrid.Columns["History"].Width = colHistoryWidth;
             IOListingGrid.Columns["AlarmPriority"].Width = colAlarmPriorityWidth;
             IOListingGrid.Columns["AlarmMessage"].Width = colAlarmMessageWidth;
         }
