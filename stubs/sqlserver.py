@@ -4,7 +4,7 @@
 SQL Server can't be had here. This small server speaks enough TDS 7.4 for the program's own
 SqlClient code (PRELOGIN without encryption, LOGIN7, SQL batches and RPC sp_executesql with
 parameters) and runs the program's T-SQL on SQLite. Each database is an in-memory SQLite
-database built from stubs/galaxies/<NAME>.sql at login; sys.databases lists them.
+database built from stubs/schema.sql and stubs/galaxies/<NAME>.sql at login; sys.databases lists them.
 Only general rewrites that SQLite needs are made; no query is answered from a fixed table.
 
 Usage: python3 sqlserver.py PORT USER PASSWORD
@@ -17,7 +17,8 @@ import sqlite3
 import struct
 import sys
 
-GALAXIES = {os.path.basename(p)[:-4]: p for p in sorted(glob.glob(os.path.join(os.path.dirname(os.path.abspath(__file__)), 'galaxies', '*.sql')))}
+HERE = os.path.dirname(os.path.abspath(__file__))
+GALAXIES = {os.path.basename(p)[:-4]: p for p in sorted(glob.glob(os.path.join(HERE, 'galaxies', '*.sql')))}
 COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])
 PACKET_SIZE = 4096
 
@@ -69,8 +70,9 @@ def open_database(name):
     db.execute('create table sys.databases (name text, database_id int)')
     db.executemany('insert into sys.databases values (?, ?)', [(n, 5 + i) for i, n in enumerate(GALAXIES)])
     if name in GALAXIES:
-        with open(GALAXIES[name], encoding='utf-8') as f:
-            db.executescript(f.read())
+        for script in (os.path.join(HERE, 'schema.sql'), GALAXIES[name]):
+            with open(script, encoding='utf-8') as f:
+                db.executescript(f.read())
     return db
 
 

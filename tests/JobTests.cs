@@ -255,7 +255,7 @@ namespace SPIOSpy.Tests
                 });
                 Click(main, "AboutToolStripMenuItem_Click");
                 Assert.Contains("About SPIOSpy", text);
-                Assert.Contains("Version 1.0.0", text);
+                Assert.Contains("SPIOSpy\nVersion 1.0.0 ", text + " ");
             }
         });
 
