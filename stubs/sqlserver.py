@@ -146,29 +146,19 @@ class Reader:
             chunks += self.take(n)
 
     def param(self):
-        """One RPC parameter: its name and value."""
+        """One RPC parameter: its name and value. The program sends only nvarchar parameters."""
         name = self.take(self.unpack('<B')[0] * 2).decode('utf-16-le')
         self.take(1)
-        t, = self.unpack('<B')
-        if t in (0xE7, 0xEF, 0xA7, 0xAF, 0xA5, 0xAD):
-            maxlen, = self.unpack('<H')
-            if t in (0xE7, 0xEF, 0xA7, 0xAF):
-                self.take(5)
-            if maxlen == 0xFFFF:
-                data = self.plp()
-            else:
-                n, = self.unpack('<H')
-                data = None if n == 0xFFFF else self.take(n)
-            if data is None or t in (0xA5, 0xAD):
-                return name, data
-            return name, data.decode('utf-16-le' if t in (0xE7, 0xEF) else 'latin-1')
-        if t in (0x26, 0x68, 0x6D):
-            self.take(1)
-            data = self.take(self.unpack('<B')[0])
-            if not data:
-                return name, None
-            return name, struct.unpack('<d' if t == 0x6D and len(data) == 8 else '<f' if t == 0x6D else {1: '<b', 2: '<h', 4: '<i', 8: '<q'}[len(data)], data)[0]
-        raise ValueError('parameter type 0x%02X is not supported' % t)
+        t, maxlen = self.unpack('<BH')
+        if t != 0xE7:
+            raise ValueError('parameter type 0x%02X is not supported' % t)
+        self.take(5)
+        if maxlen == 0xFFFF:
+            data = self.plp()
+        else:
+            n, = self.unpack('<H')
+            data = None if n == 0xFFFF else self.take(n)
+        return name, None if data is None else data.decode('utf-16-le')
 
 
 class Handler(socketserver.BaseRequestHandler):
@@ -211,8 +201,6 @@ class Handler(socketserver.BaseRequestHandler):
                     return
             elif kind in (0x01, 0x03):
                 self.send(0x04, self.execute(payload, kind == 0x03))
-            elif kind == 0x06:
-                self.send(0x04, done(status=0x20))
 
     def prelogin(self):
         options = [(0x00, bytes([11, 0, 0, 0, 0, 0])), (0x01, b'\x02'), (0x02, b'\x00'), (0x03, b''), (0x04, b'\x00')]
