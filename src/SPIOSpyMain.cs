@@ -74,7 +74,7 @@ namespace SPIOSpy
         private string dbConnection;
         private string galaxyDB;
         private DataTable galaxyData;
-        private List<InstanceMap> instanceMapList;
+        private List<InstanceMap> instanceMapList = new List<InstanceMap>();
 
         /// <summary>
         /// Updating Combo Flag
@@ -456,6 +456,7 @@ namespace SPIOSpy
 
         private void LoadGrid()
         {
+            if (galaxyData == null) return;
             Cursor = Cursors.WaitCursor;
             StatusBar.Items["CurrentStatus"].Text = "Loading Entries...";
             // Widths are saved before the rows are cleared, and put back after the fill, so

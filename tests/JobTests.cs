@@ -97,9 +97,15 @@ namespace SPIOSpy.Tests
         {
             using (var main = Start())
             {
-                Connect(main, sql.Server, "RiversidePlant");
                 var areas = Get<ComboBox>(main, "AreasCombo");
                 var instances = Get<ComboBox>(main, "InstanceCombo");
+                Get<TextBox>(main, "FilterBox").Text = "pv";
+                Call(main, "FilterBox_KeyDown", main, new KeyEventArgs(Keys.Return));
+                Click(main, "ResetFiltersButton_Click");
+                areas.SelectedItem = "Current";
+                Assert.Equal("No Entries", Status(main));
+
+                Connect(main, sql.Server, "RiversidePlant");
                 areas.SelectedItem = "Packing";
                 Assert.Equal(new[] { "All", "FV201", "LT201", "P201" }, instances.Items.Cast<string>());
                 Assert.Equal(6, Rows(main).Count);
