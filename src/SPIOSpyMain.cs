@@ -131,7 +131,7 @@ namespace SPIOSpy
             StatusBar.Items["CurrentStatus"].Text = String.Format("{0} Entries", IOListingGrid.RowCount);
             StatusBar.Refresh();
         }
-        #region Gibbering Gobble Gork
+        #region Alarm Data Decoding
         /// <summary>
         /// Returns the alarm priority read from hex-encoded attribute data. The instance's own data
         /// is tried first, then the template's.
@@ -140,7 +140,7 @@ namespace SPIOSpy
         {
             /* Priority is stored in 2-byte little endian format. 
              * 2 bytes for priority follows the 6-byte octet string: 680002*/
-            string se85toGibberish;
+            string priorityHex;
             // -1 means no priority could be read. LoadPriorities turns it into its fallback text.
             int alarmPriority = -1;
             if (primAttrib.Contains("680002"))
@@ -150,8 +150,8 @@ namespace SPIOSpy
                     // The two hex pairs after the marker are read low byte first. For example
                     // "F401" gives 0xF4 | 0x01 << 8 = 500. A marker too near the end makes
                     // Substring throw, and the priority stays -1.
-                    se85toGibberish = primAttrib.Substring(primAttrib.IndexOf("680002") + "680002".Length, 4);
-                    alarmPriority = Convert.ToInt32(se85toGibberish.Substring(0, 2), 16) | Convert.ToInt32(se85toGibberish.Substring(2, 2), 16) << 8;
+                    priorityHex = primAttrib.Substring(primAttrib.IndexOf("680002") + "680002".Length, 4);
+                    alarmPriority = Convert.ToInt32(priorityHex.Substring(0, 2), 16) | Convert.ToInt32(priorityHex.Substring(2, 2), 16) << 8;
                 }
                 catch { }
             }
@@ -162,8 +162,8 @@ namespace SPIOSpy
                     // With no priority in the instance's own data, the derived template value is
                     // used. Its two priority bytes are taken from hex characters 4 to 7, again low
                     // byte first.
-                    se85toGibberish = parentPrimAttrib.Substring(4, 4);
-                    alarmPriority = Convert.ToInt32(se85toGibberish.Substring(0, 2), 16) | Convert.ToInt32(se85toGibberish.Substring(2, 2), 16) << 8;
+                    priorityHex = parentPrimAttrib.Substring(4, 4);
+                    alarmPriority = Convert.ToInt32(priorityHex.Substring(0, 2), 16) | Convert.ToInt32(priorityHex.Substring(2, 2), 16) << 8;
                 }
                 catch { }
             }
@@ -336,16 +336,16 @@ namespace SPIOSpy
         /// </summary>
         private void LoadPriorities()
         {
-            string se85toGibberish;
-            string deriveds85toGibberish;
+            string gibberish;
+            string derivedGibberish;
             int alarmPriority;
             foreach (DataRow r in galaxyData.Rows)
             {
-                se85toGibberish = r["Gibberish"].ToString();
-                deriveds85toGibberish = r["DerivedGibberish"].ToString();
-                if (!String.IsNullOrEmpty(se85toGibberish))
+                gibberish = r["Gibberish"].ToString();
+                derivedGibberish = r["DerivedGibberish"].ToString();
+                if (!String.IsNullOrEmpty(gibberish))
                 {
-                    alarmPriority = GetAlarmPriority(se85toGibberish, deriveds85toGibberish);
+                    alarmPriority = GetAlarmPriority(gibberish, derivedGibberish);
                     r["Priority"] = alarmPriority < 0 ? "Undermined" : alarmPriority.ToString();
                 }
             }
@@ -357,15 +357,15 @@ namespace SPIOSpy
         /// </summary>
         private void LoadAlarmMessages()
         {
-            string se85toGibberish, decodedString;
+            string gibberish, decodedString;
 
             foreach (DataRow r in galaxyData.Rows)
             {
-                se85toGibberish = r["Gibberish"].ToString();
-                if (!String.IsNullOrEmpty(se85toGibberish))
+                gibberish = r["Gibberish"].ToString();
+                if (!String.IsNullOrEmpty(gibberish))
                 {
 
-                    decodedString = DecodeAlarmMessage(se85toGibberish);
+                    decodedString = DecodeAlarmMessage(gibberish);
 
                     if (decodedString != "")
                     {
