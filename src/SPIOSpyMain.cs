@@ -38,7 +38,7 @@ namespace SPIOSpy
             }
         }
 
-        private enum MxDataType : int
+        private enum MxDataType
         {
             MxDataTypeUnknown = -1,
             MxNoData = 0,
@@ -306,7 +306,7 @@ namespace SPIOSpy
                                           Convert.ToInt32(encodedHexChars[n + 1].ToString(), 16);
                                 n += 2;  /* 2 bytes per test */
                                 // Control characters below space are dropped from the text.
-                                if (hexChar >= (int)' ')
+                                if (hexChar >= ' ')
                                 {
                                     decodedString.Append(Convert.ToChar(hexChar));
                                 }
@@ -1111,7 +1111,7 @@ order by
                     {
                         // The tab is left out only after the last cell of the row, whether or not
                         // that cell is visible.
-                        retStr.Append((row.Cells[i].Value.ToString() + ((row.Cells.Count - i) > 1 ? "\t" : "")));
+                        retStr.Append(row.Cells[i].Value.ToString() + ((row.Cells.Count - i) > 1 ? "\t" : ""));
                     }
                 }
                 retStr.Append("\r\n");
