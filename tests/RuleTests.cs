@@ -7,8 +7,8 @@ using static SPIOSpy.Tests.Ui;
 namespace SPIOSpy.Tests
 {
     /// <summary>
-    /// The rules that the jobs rest on: text filter, alarm data decoding, column widths and the
-    /// error paths.
+    /// The rules that the main window rests on: text filter, alarm data decoding, column widths
+    /// and the error paths.
     /// </summary>
     public class RuleTests : IClassFixture<StandIn>
     {

@@ -9,14 +9,14 @@ using static SPIOSpy.Tests.Ui;
 namespace SPIOSpy.Tests
 {
     /// <summary>
-    /// One test a job of shared/JOBS.md, each from the program's main window, against the SQL
+    /// One test for each thing a user does from the program's main window, against the SQL
     /// Server stand-in and its sample galaxies.
     /// </summary>
-    public class JobTests : IClassFixture<StandIn>
+    public class MainWindowTests : IClassFixture<StandIn>
     {
         private readonly StandIn sql;
 
-        public JobTests(StandIn sql)
+        public MainWindowTests(StandIn sql)
         {
             this.sql = sql;
         }
@@ -34,7 +34,7 @@ namespace SPIOSpy.Tests
         }
 
         [Fact]
-        public void Job01_StartShowsMenusFilterBarGridAndDemoNotice() => Run(() =>
+        public void StartShowsMenusFilterBarGridAndDemoNotice() => Run(() =>
         {
             using (var main = Start())
             {
@@ -46,7 +46,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job02_SelectSqlServerLoadsTheChosenGalaxy() => Run(() =>
+        public void SelectSqlServerLoadsTheChosenGalaxy() => Run(() =>
         {
             using (var main = Start())
             {
@@ -59,7 +59,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job03_SelectGalaxySwitchesAndCancelKeepsTheRows() => Run(() =>
+        public void SelectGalaxySwitchesAndCancelKeepsTheRows() => Run(() =>
         {
             using (var main = Start())
             {
@@ -77,7 +77,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job04_ClosingRemembersTheConnectionForTheNextStart() => Run(() =>
+        public void ClosingRemembersTheConnectionForTheNextStart() => Run(() =>
         {
             using (var main = Start())
             {
@@ -93,7 +93,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job05_FilterCombosNarrowTogetherAndResetBringsBackAllRows() => Run(() =>
+        public void FilterCombosNarrowTogetherAndResetBringsBackAllRows() => Run(() =>
         {
             using (var main = Start())
             {
@@ -129,7 +129,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job06_ReloadReadsTheGalaxyAgain() => Run(() =>
+        public void ReloadReadsTheGalaxyAgain() => Run(() =>
         {
             using (var main = Start())
             {
@@ -144,7 +144,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job07_DuplicatesListsAddressesSharedInAnyCase() => Run(() =>
+        public void DuplicatesListsAddressesSharedInAnyCase() => Run(() =>
         {
             using (var main = Start())
             {
@@ -171,7 +171,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job08_ShowReferencesListsInternalReferencesAndSymbols() => Run(() =>
+        public void ShowReferencesListsInternalReferencesAndSymbols() => Run(() =>
         {
             using (var main = Start())
             {
@@ -196,7 +196,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job09_CopyPutsCaptionHeadersAndRowsOrTheCellOnTheClipboard() => Run(() =>
+        public void CopyPutsCaptionHeadersAndRowsOrTheCellOnTheClipboard() => Run(() =>
         {
             using (var main = Start())
             {
@@ -215,7 +215,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job10_LicenceKeysAreRefusedAndDemoModeStays() => Run(() =>
+        public void LicenceKeysAreRefusedAndDemoModeStays() => Run(() =>
         {
             string licenceFile = null;
             try
@@ -249,7 +249,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job11_AboutNamesTheProgramAndItsVersion() => Run(() =>
+        public void AboutNamesTheProgramAndItsVersion() => Run(() =>
         {
             using (var main = Start())
             {
@@ -266,7 +266,7 @@ namespace SPIOSpy.Tests
         });
 
         [Fact]
-        public void Job12_ExitClosesTheWindow() => Run(() =>
+        public void ExitClosesTheWindow() => Run(() =>
         {
             var main = Start();
             Click(main, "ExitToolStripMenuItem_Click");
